@@ -42,9 +42,9 @@ namespace BQuiz.Game
             var catIDs = categories.Select(x => x.Id).Distinct().ToList();
 
             var questions = QuestionsRepository.GetRandomQuestions(
-                categoryLevel: questionLevel,
-                numberOfQuestions: numberOfQuestionsPerCategory,
-                categoryIds: catIDs);
+                minimumLevel: questionLevel,
+                numberOfQuestionsPerCategory: numberOfQuestionsPerCategory,
+                categoriesId: catIDs);
 
             // Each question starts available with no winner; its answers get their display keys
             // here.

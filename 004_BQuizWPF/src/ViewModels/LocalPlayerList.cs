@@ -1,4 +1,3 @@
-using BQuiz.Game.Player;
 using GalaSoft.MvvmLight;
 using GalaSoft.MvvmLight.Messaging;
 using GalaSoft.MvvmLight.Command;

@@ -698,7 +698,7 @@ namespace BQuiz.WPF.ViewModels
             this._numerOfAttempts = 0;
             this.ViewExplanation = false;
             
-            if (this._gameSettings.GameType == GameTypes.MultiplePlayers)
+            if (this._gameSettings.GameType == GameTypes.FirstToPush)
             {
                 this.PlayerList = this._gameMatch.PlayerList;
                 this.PlayerSelected = false;

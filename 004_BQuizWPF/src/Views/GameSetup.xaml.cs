@@ -7,7 +7,6 @@ using BQuiz.WPF.ViewModels.Base;
 using BQuiz.WPF.Messages.Base;
 using GalaSoft.MvvmLight.Messaging;
 using BQuiz.WPF.Messages;
-using BQuiz.WPF.Messages.Direct;
 using System.Diagnostics;
 using System.Windows.Navigation;
 

@@ -1,7 +1,6 @@
 using System;
 using System.Windows;
 using BQuiz.Game;
-using BQuiz.ToolsLibrary.Storage;
 using BQuiz.WPF.Messages.Base;
 using GalaSoft.MvvmLight;
 

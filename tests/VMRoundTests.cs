@@ -1,0 +1,121 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using BQuiz.Game;
+using BQuiz.WPF.Messages;
+using BQuiz.WPF.Messages.Base;
+using BQuiz.WPF.ViewModels;
+using GalaSoft.MvvmLight.Messaging;
+using Xunit;
+
+namespace BQuiz.Tests
+{
+    /// <summary>
+    /// Listens on the messenger in place of the GameSetup window, which cannot run here. The
+    /// messenger is shared, so every test that sends view messages stays in this class.
+    /// </summary>
+    public class VMRoundTests : IDisposable
+    {
+        private readonly List<Message> _messages = new List<Message>();
+
+        public VMRoundTests()
+        {
+            // Answers every question correctly for the player whose turn it is.
+            Messenger.Default.Register<Message>(this, x =>
+            {
+                this._messages.Add(x);
+                if (x.View == ViewTypes.RespondQuestion)
+                {
+                    var match = (GameMatch)x.Parameters[1];
+                    x.Return(new RoundQuestionResult() { RoundQuestion = (RoundQuestion)x.Parameters[2], Player = match.CurrentPlayer, IsCorrect = true, NumberOfTries = 1 });
+                }
+            });
+        }
+
+        public void Dispose()
+        {
+            Messenger.Default.Unregister<Message>(this);
+        }
+
+        private static VMRound StartRound(GameSettings settings)
+        {
+            var viewModel = VMLocator.VMRound;
+            viewModel.Parameters = new object[] { settings };
+            return viewModel;
+        }
+
+        [Fact]
+        public void StartGameSendsTheRoundMessageWithTheChosenSettings()
+        {
+            var viewModel = VMLocator.VMGameSetup;
+            viewModel.SelectedNumberOfRounds = 3;
+            viewModel.SelectedQuestionsPerRound = 10;
+            viewModel.SelectedTimeToReadQuestion = 15;
+            viewModel.SelectedTimeToAnswerQuestion = 5;
+            viewModel.SelectedNumberOfTries = 2;
+            viewModel.PenaltyWrongAnswer = true;
+            viewModel.HintsCostPoints = true;
+
+            viewModel.CmdStartGame.Execute(null);
+
+            var message = Assert.Single(this._messages);
+            Assert.Equal(ViewTypes.Round, message.View);
+            Assert.True(message.Modal);
+            var settings = (GameSettings)Assert.Single(message.Parameters);
+            Assert.Equal(GameTypes.Turns, settings.GameType);
+            Assert.Equal(new[] { 3, 10, 15, 5, 2 }, new[] { settings.NumberOfRounds, settings.QuestionsPerRound, settings.TimeToReadQuestion, settings.TimeToAnswerQuestion, settings.MaxTriesPerQuestion });
+            Assert.True(settings.WrongAnswerPenalty && settings.AllowHints && settings.HintsCostPoints);
+            Assert.Same(viewModel.PlayerList, settings.PlayerList);
+            Assert.True(viewModel.ViewEnabled);
+        }
+
+        [Fact]
+        public void ChoosingAQuestionAsksForItsAnswerAndRefreshesTheBoard()
+        {
+            var settings = Settings.Of(players: 2, rounds: 2);
+            var viewModel = StartRound(settings);
+
+            Assert.Equal("Round 1 of 2", viewModel.RoundTitle);
+            Assert.Equal("Player 1's turn", viewModel.PlayerTitle);
+            Assert.Equal(5, viewModel.CategoryList.Count);
+            Assert.Equal(Enumerable.Repeat(new[] { 10, 20, 30, 40, 50 }, 5).SelectMany(x => x), viewModel.Questions.Select(x => x.Value));
+
+            var question = viewModel.Questions[2];
+            viewModel.CmdChooseQuestion.Execute(question);
+
+            var message = Assert.Single(this._messages);
+            Assert.Equal(ViewTypes.RespondQuestion, message.View);
+            Assert.Same(settings, message.Parameters[0]);
+            Assert.IsType<GameMatch>(message.Parameters[1]);
+            Assert.Same(question, message.Parameters[2]);
+            Assert.Equal(new[] { 30, 0 }, viewModel.PlayerList.Select(x => x.Score));
+            Assert.Equal("Player 2's turn", viewModel.PlayerTitle);
+            Assert.False(viewModel.Questions[2].IsAvailable);
+            Assert.False(viewModel.CmdChooseQuestion.CanExecute(viewModel.Questions[2]));
+        }
+
+        [Fact]
+        public void MatchIsOverAfterTheLastQuestionOfTheLastRound()
+        {
+            var viewModel = StartRound(Settings.Of(players: 2, rounds: 2, questionsPerRound: 5));
+
+            for (var i = 0; i < 5; i++)
+            {
+                viewModel.CmdChooseQuestion.Execute(viewModel.Questions.First(x => x.IsAvailable));
+            }
+            Assert.Equal("Round 2 of 2", viewModel.RoundTitle);
+            Assert.All(viewModel.Questions, x => Assert.True(x.IsAvailable));
+
+            for (var i = 0; i < 5; i++)
+            {
+                viewModel.CmdChooseQuestion.Execute(viewModel.Questions.First(x => x.IsAvailable));
+            }
+
+            Assert.Equal("The match is over", viewModel.RoundTitle);
+            Assert.Null(viewModel.Questions);
+            Assert.Equal(10, this._messages.Count);
+            Assert.Equal(2, viewModel.PlayerList.Count);
+            Assert.True(viewModel.PlayerList.Sum(x => x.Score) > 0);
+        }
+    }
+}
