@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Threading;
 using BQuiz.Game;
 using BQuiz.WPF.Messages;
 using BQuiz.WPF.Messages.Base;
@@ -18,16 +19,25 @@ namespace BQuiz.Tests
     {
         private readonly List<Message> _messages = new List<Message>();
 
+        /// <summary>
+        /// Answers a RespondQuestion message; by default correctly, for the player whose turn it is.
+        /// </summary>
+        private Func<Message, object> _respondQuestion = x => new RoundQuestionResult()
+        {
+            RoundQuestion = (RoundQuestion)x.Parameters[2],
+            Player = ((GameMatch)x.Parameters[1]).CurrentPlayer,
+            IsCorrect = true,
+            NumberOfTries = 1
+        };
+
         public VMRoundTests()
         {
-            // Answers every question correctly for the player whose turn it is.
             Messenger.Default.Register<Message>(this, x =>
             {
                 this._messages.Add(x);
                 if (x.View == ViewTypes.RespondQuestion)
                 {
-                    var match = (GameMatch)x.Parameters[1];
-                    x.Return(new RoundQuestionResult() { RoundQuestion = (RoundQuestion)x.Parameters[2], Player = match.CurrentPlayer, IsCorrect = true, NumberOfTries = 1 });
+                    x.Return(this._respondQuestion(x));
                 }
             });
         }
@@ -72,6 +82,17 @@ namespace BQuiz.Tests
         [Fact]
         public void ChoosingAQuestionAsksForItsAnswerAndRefreshesTheBoard()
         {
+            // The answering view model, opened as the GameSetup window would, with the correct
+            // letter typed as soon as answering opens.
+            this._respondQuestion = x =>
+            {
+                var respondQuestion = VMLocator.VMRespondQuestion;
+                respondQuestion.Parameters = x.Parameters;
+                Assert.True(SpinWait.SpinUntil(() => respondQuestion.CanAnswer, TimeSpan.FromSeconds(5)));
+                respondQuestion.UserAnswer = ((RoundQuestion)x.Parameters[2]).Answers.Single(a => a.Item2.IsCorrect).Item1.ToString();
+                Assert.True(SpinWait.SpinUntil(() => respondQuestion.DialogResult == true, TimeSpan.FromSeconds(10)));
+                return respondQuestion.ResultValue;
+            };
             var settings = Settings.Of(players: 2, rounds: 2);
             var viewModel = StartRound(settings);
 
