@@ -76,6 +76,7 @@ namespace BQuiz.Tests
             Assert.Equal(new[] { 3, 10, 15, 5, 2 }, new[] { settings.NumberOfRounds, settings.QuestionsPerRound, settings.TimeToReadQuestion, settings.TimeToAnswerQuestion, settings.MaxTriesPerQuestion });
             Assert.True(settings.WrongAnswerPenalty && settings.AllowHints && settings.HintsCostPoints);
             Assert.Same(viewModel.PlayerList, settings.PlayerList);
+            Assert.Equal(new[] { 1, 2 }, settings.PlayerList.Select(x => x.Id));
             Assert.True(viewModel.ViewEnabled);
         }
 

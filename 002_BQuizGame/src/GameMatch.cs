@@ -191,11 +191,9 @@ namespace BQuiz.Game
 
             if (result.Player != null)
             {
-                // Integer division happens before rounding, so the penalty truncates: value 30
-                // gives 7, not 7.5.
                 if (result.UsedHint && _gameSettings.HintsCostPoints)
                 {
-                    Int32 questionScoreHintPenalty = (Int32)Math.Round((decimal)(result.RoundQuestion.Value * HintPenaltyProportion / 100), 0);
+                    Int32 questionScoreHintPenalty = (Int32)Math.Round(result.RoundQuestion.Value * HintPenaltyProportion / 100m, 0);
                     result.Player.Score = result.Player.Score - questionScoreHintPenalty;
                 }
 

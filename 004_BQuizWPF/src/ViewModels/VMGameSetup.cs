@@ -259,11 +259,10 @@ namespace BQuiz.WPF.ViewModels
 
         public VMGameSetup()
         {
-            // Both players share Id 1, so anything matching players by Id cannot tell them apart.
             PlayerList = new List<Player>()
             {
                 new Player() { Id = 1, Name = "Player 1", Level = 1 },
-                new Player() { Id = 1, Name = "Player 2", Level = 2 },
+                new Player() { Id = 2, Name = "Player 2", Level = 2 },
             };
             GameTypeList = new List<Tuple<GameTypes, string>>()
             {

@@ -48,7 +48,7 @@ namespace BQuiz.WPF.Views
             // DataContext must derive from VMBase.
             if (message.Parameters != null)
             {
-                if (viewModel == null) throw new InvalidOperationException("The {0} view must use VMBase");
+                if (viewModel == null) throw new InvalidOperationException(String.Format("The {0} view must use VMBase", message.View));
                 viewModel.Parameters = message.Parameters;
             }
             // The result callback runs only after a modal window closes with DialogResult true and
