@@ -40,11 +40,11 @@ namespace BQuiz.Entities
             var wrongAnswers = Answers.Where(x => !x.IsCorrect).ToList();
 
             // Add the correct answers
-            QuestionAnswer x2;
+            QuestionAnswer answer;
             for (int i = 0; i < numberOfCorrectAnswers; i++)
             {
-                while (results.Contains(x2 = correctAnswers[random.Next(0, correctAnswers.Count)])) ;
-                results.Add(x2);
+                while (results.Contains(answer = correctAnswers[random.Next(0, correctAnswers.Count)])) ;
+                results.Add(answer);
             }
 
             // Add the wrong answers
@@ -56,8 +56,8 @@ namespace BQuiz.Entities
 
             for (int i = 0; i < remaining; i++)
             {
-                while (results.Contains(x2 = wrongAnswers[random.Next(0, wrongAnswers.Count)])) ;
-                results.Add(x2);
+                while (results.Contains(answer = wrongAnswers[random.Next(0, wrongAnswers.Count)])) ;
+                results.Add(answer);
             }
 
             Tools.Shuffle(results);

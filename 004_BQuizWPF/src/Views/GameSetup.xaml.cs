@@ -22,7 +22,7 @@ namespace BQuiz.WPF.Views
         {
             InitializeComponent();
             //register to listen for window messages
-            Messenger.Default.Register<Message>(this, (action) => ReceiveWindowMessage(action));
+            Messenger.Default.Register<Message>(this, (message) => ReceiveWindowMessage(message));
         }
         #endregion
 

@@ -40,12 +40,12 @@ namespace BQuiz.WPF.Views
 
         private void FocusUserAnswer()
         {
-            Action a = () => {
+            Action focus = () => {
                 tbUserAnswer.Focus();
             };
             // Focus must be set on the window's UI thread, and Invoke blocks the caller until it
             // has run.
-            this.Dispatcher.Invoke(a, null);
+            this.Dispatcher.Invoke(focus, null);
         }
     }
 }
