@@ -12,10 +12,10 @@ namespace BQuiz.Game
     /// </summary>
     public class GameMatch
     {
+        private const Int32 PlayerInitialScore = 0;
         /// <summary>
         /// Hint penalty is 25 percent of the question value.
         /// </summary>
-        private const Int32 PlayerInitialScore = 0;
         private const Int32 HintPenaltyProportion = 25;
         /// <summary>
         /// Values rise by 10 per level inside a category: 10, 20, 30, 40, 50.
